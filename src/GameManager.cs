@@ -274,8 +274,8 @@ public class GameManager : MonoBehaviour
 					}
 				
 					// This runs on every OnGUI pass while the cleared menu is shown. It stores the
-					// build index, not the level number.
-					PlayerPrefs.SetInt ("LevelsDone", Application.loadedLevel);
+					// level number (Level n is build index n + 1), which the level buttons read.
+					PlayerPrefs.SetInt ("LevelsDone", Application.loadedLevel - 1);
 				} else if (GamePaused) {
 					GUI.DrawTexture (new Rect (Screen.width * 0.25f, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.8f), gamePauseTex);
 					if (GUI.Button (new Rect (Screen.width * 0.41f, Screen.height * 0.325f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, gameSkin.customStyles [0])) {

@@ -342,7 +342,7 @@ public class MenuManager : MonoBehaviour {
                                 }
 			
                                 if (GUI.Button (new Rect (Screen.width * 0.75f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [39])) {
-                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 16) {
+                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 15) {
                                                 Application.LoadLevel (17);
                                                 Load();
                                         } else {
@@ -352,7 +352,7 @@ public class MenuManager : MonoBehaviour {
                                 }
 			
                                 if (GUI.Button (new Rect (Screen.width * 0.75f, Screen.height * 0.325f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [40])) {
-                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 17) {
+                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 16) {
                                                 Application.LoadLevel (18);
                                                 Load();
                                         } else {
@@ -362,7 +362,7 @@ public class MenuManager : MonoBehaviour {
                                 }
 			
                                 if (GUI.Button (new Rect (Screen.width * 0.75f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [41])) {
-                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 18) {
+                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 17) {
                                                 Application.LoadLevel (19);
                                                 Load();
                                         } else {
@@ -372,7 +372,7 @@ public class MenuManager : MonoBehaviour {
                                 }
 			
                                 if (GUI.Button (new Rect (Screen.width * 0.75f, Screen.height * 0.575f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [42])) {
-                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 19) {
+                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 18) {
                                                 Application.LoadLevel (20);
                                                 Load();
                                         } else {
@@ -382,7 +382,7 @@ public class MenuManager : MonoBehaviour {
                                 }
 			
                                 if (GUI.Button (new Rect (Screen.width * 0.75f, Screen.height * 0.7f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [43])) {
-                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 20) {
+                                        if (PlayerPrefs.GetInt ("LevelsDone") >= 19) {
                                                 Application.LoadLevel (21);
                                                 Load();
                                         } else {
@@ -428,9 +428,10 @@ public class MenuManager : MonoBehaviour {
 			
                                 if (PlayerPrefs.GetInt ("Sound") == 0) {
                                         if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.475f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [15])) {
-                                                // This only saves the preference. The listener
-                                                // volume is applied from it in Start.
+                                                // The listener volume follows at once, as in
+                                                // Start.
                                                 PlayerPrefs.SetInt ("Sound", 1);
+                                                AudioListener.volume = 0;
 					
                                         }
 			
@@ -438,6 +439,7 @@ public class MenuManager : MonoBehaviour {
 					
                                         if (GUI.Button (new Rect (Screen.width * 0.38f, Screen.height * 0.475f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, menuSkin.customStyles [16])) {
                                                 PlayerPrefs.SetInt ("Sound", 0);
+                                                AudioListener.volume = 1;
 					
                                         }
                                 }
