@@ -2,6 +2,7 @@
 // files would hold them, starts at build index 1 and reads one command a line from standard input.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Runner
@@ -64,7 +65,7 @@ public static class Runner
 	/// <summary>
 	/// Build index 1 is the menu scene, 2 to 21 the levels Level1 to Level20.
 	/// </summary>
-	public static string BuildScene (int index)
+	static string BuildScene (int index)
 	{
 		if (index == 1) {
 			MenuManager menu = new GameObject ("MenuManager").AddComponent<MenuManager> ();
@@ -105,7 +106,7 @@ public static class Runner
 	// Blank placeholder textures, named after the fields they fill.
 	static void Textures (MonoBehaviour behaviour)
 	{
-		foreach (var field in behaviour.GetType ().GetFields ().Where (f => f.FieldType == typeof (Texture))) {
+		foreach (FieldInfo field in behaviour.GetType ().GetFields ().Where (f => f.FieldType == typeof (Texture))) {
 			field.SetValue (behaviour, new Texture { name = field.Name });
 		}
 	}

@@ -161,7 +161,6 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Return,
 		Escape,
 		Space
 	}
