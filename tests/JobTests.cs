@@ -54,6 +54,15 @@ public class JobTests
 		Click (24);
 	}
 
+	// Play, then Next nextClicks times: 0 for the weapon screen, 1 for the cloth screen.
+	static void ToItemScreen (int nextClicks)
+	{
+		Click (0);
+		for (int i = 0; i < nextClicks; i++) {
+			Click (24);
+		}
+	}
+
 	static void ToLevel (int level)
 	{
 		ToLevelSelection ();
@@ -155,35 +164,38 @@ public class JobTests
 		Assert.Equal (1, Printed ("Application.Quit"));
 	}
 
-	// Job 5
+	// Jobs 5 and 6: the cloth screen is the weapon screen, one Next further.
 
-	[Fact]
-	public void WeaponScreenBrowsesBuysAndSelects ()
+	[Theory]
+	[InlineData (0, "Weapon", 500, "texture mainMenuTex", 0, "label \"Cloth Selection\"")]
+	[InlineData (1, "Cloth", 400, "label \"Weapon Selection\"", 24, "label \"Level Selection\"")]
+	public void ItemScreenBrowsesBuysAndSelects (int nextClicks, string item, int price, string back, int reopen, string next)
 	{
-		Click (0);
+		Func<int> index = () => item == "Weapon" ? NinjaSelectionMenu.weaponIndex : NinjaSelectionMenu.clothIndex;
+		ToItemScreen (nextClicks);
 		Assert.False (Drawn ("texture featureLocked"));
 		Click (26);
-		Assert.True (Active ("weapon1"));
-		Assert.False (Active ("weapon0"));
-		Assert.True (Drawn ("label \"Price: $500\""));
+		Assert.True (Active (item.ToLower () + "1"));
+		Assert.False (Active (item.ToLower () + "0"));
+		Assert.True (Drawn ("label \"Price: $" + price + "\""));
 		Assert.True (Drawn ("texture featureLocked"));
 		Click (28);
-		Assert.Equal (1, PlayerPrefs.GetInt ("WeaponUnlocked1"));
-		Assert.Equal (500, PlayerPrefs.GetInt ("Cash"));
-		Assert.False (Drawn ("label \"Price: $500\""));
+		Assert.Equal (1, PlayerPrefs.GetInt (item + "Unlocked1"));
+		Assert.Equal (1000 - price, PlayerPrefs.GetInt ("Cash"));
+		Assert.False (Drawn ("label \"Price: $" + price + "\""));
 		Assert.False (Drawn ("texture featureLocked"));
 		Click (29);
-		Assert.Equal (1, PlayerPrefs.GetInt ("WeaponSelected"));
+		Assert.Equal (1, PlayerPrefs.GetInt (item + "Selected"));
 		Assert.True (Drawn ("label \"Selected\""));
 		Click (26);
 		Click (23);
-		Assert.Equal (1, NinjaSelectionMenu.weaponIndex);
-		Assert.True (Drawn ("texture mainMenuTex"));
-		Click (0);
+		Assert.Equal (1, index ());
+		Assert.True (Drawn (back));
+		Click (reopen);
 		Click (26);
 		Click (24);
-		Assert.Equal (1, NinjaSelectionMenu.weaponIndex);
-		Assert.True (Drawn ("label \"Cloth Selection\""));
+		Assert.Equal (1, index ());
+		Assert.True (Drawn (next));
 	}
 
 	[Theory]
@@ -191,10 +203,7 @@ public class JobTests
 	[InlineData (1, "cloth", 3)]
 	public void ArrowsStopAtBothEndsAndNoPriceForItemZero (int nextClicks, string preview, int items)
 	{
-		Click (0);
-		for (int i = 0; i < nextClicks; i++) {
-			Click (24);
-		}
+		ToItemScreen (nextClicks);
 		Assert.False (Drawn ("button 27"));
 		Assert.DoesNotContain (Engine.drawn, line => line.StartsWith ("label \"Price"));
 		for (int i = 1; i < items; i++) {
@@ -210,10 +219,7 @@ public class JobTests
 	[InlineData (1, "ClothUnlocked2")]
 	public void BuyingNeedsCashAtLeastThePrice (int nextClicks, string unlocked)
 	{
-		Click (0);
-		for (int i = 0; i < nextClicks; i++) {
-			Click (24);
-		}
+		ToItemScreen (nextClicks);
 		Click (26);
 		Click (26);
 		PlayerPrefs.SetInt ("Cash", 999);
@@ -224,36 +230,6 @@ public class JobTests
 		Click (28);
 		Assert.Equal (1, PlayerPrefs.GetInt (unlocked));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Cash"));
-	}
-
-	// Job 6
-
-	[Fact]
-	public void ClothScreenBrowsesBuysAndSelects ()
-	{
-		Click (0);
-		Click (24);
-		Click (26);
-		Assert.True (Active ("cloth1"));
-		Assert.False (Active ("cloth0"));
-		Assert.True (Drawn ("label \"Price: $400\""));
-		Assert.True (Drawn ("texture featureLocked"));
-		Click (28);
-		Assert.Equal (1, PlayerPrefs.GetInt ("ClothUnlocked1"));
-		Assert.Equal (600, PlayerPrefs.GetInt ("Cash"));
-		Assert.False (Drawn ("texture featureLocked"));
-		Click (29);
-		Assert.Equal (1, PlayerPrefs.GetInt ("ClothSelected"));
-		Assert.True (Drawn ("label \"Selected\""));
-		Click (26);
-		Click (23);
-		Assert.Equal (1, NinjaSelectionMenu.clothIndex);
-		Assert.True (Drawn ("label \"Weapon Selection\""));
-		Click (24);
-		Click (26);
-		Click (24);
-		Assert.Equal (1, NinjaSelectionMenu.clothIndex);
-		Assert.True (Drawn ("label \"Level Selection\""));
 	}
 
 	// Job 7
