@@ -274,8 +274,9 @@ public class GameManager : MonoBehaviour
 					}
 				
 					// This runs on every OnGUI pass while the cleared menu is shown. It stores the
-					// level number (Level n is build index n + 1), which the level buttons read.
-					PlayerPrefs.SetInt ("LevelsDone", Application.loadedLevel - 1);
+					// highest level number cleared (Level n is build index n + 1), which the level
+					// buttons read, so a replay of an earlier level locks nothing again.
+					PlayerPrefs.SetInt ("LevelsDone", Mathf.Max (PlayerPrefs.GetInt ("LevelsDone"), Application.loadedLevel - 1));
 				} else if (GamePaused) {
 					GUI.DrawTexture (new Rect (Screen.width * 0.25f, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.8f), gamePauseTex);
 					if (GUI.Button (new Rect (Screen.width * 0.41f, Screen.height * 0.325f, Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, gameSkin.customStyles [0])) {

@@ -380,6 +380,9 @@ public class JobTests
 		Runner.Command ("win");
 		Click (2);
 		Assert.Equal (1, Application.loadedLevel);
+		ToLevel (1);
+		Runner.Command ("win");
+		Assert.Equal (2, PlayerPrefs.GetInt ("LevelsDone"));
 	}
 
 	[Fact]

@@ -181,6 +181,14 @@ namespace UnityEngine
 		public static int height { get { return 720; } }
 	}
 
+	public static class Mathf
+	{
+		public static int Max (int a, int b)
+		{
+			return a > b ? a : b;
+		}
+	}
+
 	public static class Time
 	{
 		public static float timeScale = 1;
