@@ -317,9 +317,9 @@ public class GameManager : MonoBehaviour
 					GUI.Label (new Rect (Screen.width * 0.3f, Screen.height * 0.001f, Screen.width * 0.1f, Screen.height * 0.1f), "Enemy Health", gameSkin.customStyles [4]);
 					// These HUD values come from PlayerPrefs keys written by other scripts. Each
 					// shows 0 until its key exists.
-					GUI.Label (new Rect (Screen.width * 0.11f, Screen.height * 0.12f, Screen.width * 0.1f, Screen.height * 0.1f), "Energy: " + PlayerPrefs.GetInt ("EnergyBars").ToString () + string.Empty, gameSkin.customStyles [4]);
-					GUI.Label (new Rect (Screen.width * 0.125f, Screen.height * 0.08f, Screen.width * 0.1f, Screen.height * 0.1f), string.Empty + PlayerPrefs.GetInt ("EnergyValue").ToString () + "%", gameSkin.customStyles [4]);
-					GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.height * 0.1f), "Cash: " + PlayerPrefs.GetInt ("Cash").ToString () + string.Empty, gameSkin.customStyles [4]);
+					GUI.Label (new Rect (Screen.width * 0.11f, Screen.height * 0.12f, Screen.width * 0.1f, Screen.height * 0.1f), "Energy: " + PlayerPrefs.GetInt ("EnergyBars"), gameSkin.customStyles [4]);
+					GUI.Label (new Rect (Screen.width * 0.125f, Screen.height * 0.08f, Screen.width * 0.1f, Screen.height * 0.1f), PlayerPrefs.GetInt ("EnergyValue") + "%", gameSkin.customStyles [4]);
+					GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.height * 0.1f), "Cash: " + PlayerPrefs.GetInt ("Cash"), gameSkin.customStyles [4]);
 				}
 			}
 		}
